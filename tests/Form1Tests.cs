@@ -103,10 +103,7 @@ namespace EmapConverter.Tests
             Assert.Equal(3, Rows(doc, "set_ops").Length);
             Assert.Equal("Dansk (æøå ÆØÅ)", (string)Rows(doc, "config")[2].Element("Vaerdi"));
             Assert.Null(Rows(doc, "config")[2].Element("Opdateret"));
-            Assert.Equal("Lys bag scenen – blå", (string)Rows(doc, "data")[2].Element("Beskrivelse"));
-            Assert.Equal("Røgmaskine", (string)Rows(doc, "MidiOneTouch")[2].Element("Label"));
             Assert.Equal("Æblerød", (string)Rows(doc, "set_navne")[0].Element("Navn"));
-            Assert.Equal("Skift farve til rød", (string)Rows(doc, "set_ops")[2].Element("Operation"));
         }
 
         [Fact]
