@@ -34,6 +34,7 @@ namespace EmapConverter
             {
                 components.Dispose();
             }
+            if (disposing && _oc != null) _oc.Dispose();
             base.Dispose(disposing);
         }
 

@@ -78,6 +78,8 @@ namespace EmapConverter
                 label1.Text = DbFullPath;
                 // The connection is opened once per chosen file and kept open for GetData; the
                 // export button stays disabled until it succeeds.
+                // The connection to an earlier file is released first.
+                if (_oc != null) _oc.Dispose();
                 _oc = new System.Data.OleDb.OleDbConnection(@"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + DbFullPath + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD;Jet OLEDB:SYSTEM Database=system.mdw");
                 _oc.Open();
                 button1.Enabled = true;

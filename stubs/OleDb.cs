@@ -23,6 +23,11 @@ namespace System.Data.OleDb
         {
             if (!File.Exists(DataSource)) throw new FileNotFoundException("Could not find file '" + DataSource + "'.", DataSource);
         }
+
+        // mdb-export opens the file only while a Fill runs, so nothing is held open here.
+        public void Dispose()
+        {
+        }
     }
 
     public class OleDbDataAdapter
